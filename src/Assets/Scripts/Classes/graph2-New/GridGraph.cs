@@ -35,6 +35,7 @@ namespace graph2.New{
         public string SerializeLayoutJSON(string filePath){
             try{
                 string s = JsonSerializer.Serialize(Nodes, new JsonSerializerOptions{WriteIndented = true});
+                System.IO.File.WriteAllText(filePath, s);
                 Console.WriteLine("Nodes successfully serialized to JSON file.");
                 return s;
             }

@@ -1,0 +1,4 @@
+namespace graph2.New.Nodes{
+    public class GameNode{
+    }
+}

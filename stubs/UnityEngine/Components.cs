@@ -1,0 +1,44 @@
+// Stand-in for the Unity engine's Camera, Input, Rigidbody2D, Animator and Collider2D:
+// they hold the values the scripts set and read; nothing is rendered, moved or collided.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Camera : Component
+    {
+        public float orthographicSize;
+
+        public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
+    }
+
+    public static class Input
+    {
+        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+
+        public static bool anyKeyDown { get; internal set; }
+
+        public static float GetAxis(string axisName)
+        {
+            return axes.TryGetValue(axisName, out float value) ? value : 0;
+        }
+    }
+
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+    }
+
+    public class Animator : Component
+    {
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
+        public void SetFloat(string name, float value)
+        {
+            floats[name] = value;
+        }
+    }
+
+    public class Collider2D : Component
+    {
+    }
+}
