@@ -13,9 +13,10 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        //the values of the current frame, set by the host that feeds the input
+        public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-        public static bool anyKeyDown { get; internal set; }
+        public static bool anyKeyDown { get; set; }
 
         public static float GetAxis(string axisName)
         {
@@ -35,6 +36,11 @@ namespace UnityEngine
         public void SetFloat(string name, float value)
         {
             floats[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            return floats.TryGetValue(name, out float value) ? value : 0;
         }
     }
 
