@@ -31,16 +31,17 @@ namespace UnityEngine
 
     public class Animator : Component
     {
-        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        //made at the first SetFloat, so that a copy of a prefab never shares the prefab's values
+        private Dictionary<string, float> floats;
 
         public void SetFloat(string name, float value)
         {
-            floats[name] = value;
+            (floats ??= new Dictionary<string, float>())[name] = value;
         }
 
         public float GetFloat(string name)
         {
-            return floats.TryGetValue(name, out float value) ? value : 0;
+            return floats != null && floats.TryGetValue(name, out float value) ? value : 0;
         }
     }
 
