@@ -167,7 +167,8 @@ public static class MazeHost
             return "";
         }
         (int x, int y) Cell(Component c) => ((int)Math.Round(c.transform.position.x / 7.5f) * 2 + 1, (int)Math.Round(-c.transform.position.y / 7.5f) * 2 + 1);
-        char[][] canvas = Enumerable.Range(0, rooms.Max(r => Cell(r).y) + 2).Select(_ => new string(' ', rooms.Max(r => Cell(r).x) + 2).ToCharArray()).ToArray();
+        int width = rooms.Max(r => Cell(r).x) + 2;
+        char[][] canvas = Enumerable.Range(0, rooms.Max(r => Cell(r).y) + 2).Select(_ => new string(' ', width).ToCharArray()).ToArray();
         foreach (Room room in rooms)
         {
             var (x, y) = Cell(room);
