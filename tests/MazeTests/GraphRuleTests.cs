@@ -39,6 +39,32 @@ public class GraphRuleTests
         Assert.Same(end, Assert.Single(below.Edges).to);
     }
 
+    public static TheoryData<Func<INode, INode>, string> Copies => new()
+    {
+        { n => new Node(n), "Generic Node" },
+        { n => new StartNode(n), "Start Node" },
+        { n => new EndNode(n), "End Node" },
+    };
+
+    [Theory]
+    [MemberData(nameof(Copies))]
+    public void ACopyOfANodeTakesItsPlaceAndReplaceConnectsIt(Func<INode, INode> copy, string type)
+    {
+        var graph = new GridGraph(3, 3);
+        var old = new Node((1, 2));
+        var left = new Node((0, 2));
+        graph.AddNode(old);
+        graph.AddNode(left);
+        old.Connect(left);
+
+        var replacement = copy(old);
+        graph.Replace(replacement);
+
+        Assert.Equal((1, 2, type), (replacement.X, replacement.Y, replacement.Type));
+        Assert.Same(left, Assert.Single(replacement.Edges).to);
+        Assert.Same(replacement, Assert.Single(left.Edges).to);
+    }
+
     [Fact]
     public void RewriteOfANodeWithNoFreeNeighbourReturnsNullAndDropsIt()
     {

@@ -32,8 +32,11 @@ namespace graph2.New.Nodes{
         //to create a node object from existing node without invoking reference
         public EndNode(INode node){
             Position = node.Position;
-            Edges = node.Edges;
+            X = node.Position.Item1;
+            Y = node.Position.Item2;
+            Edges = new List<Edge>();
             Graph = node.Graph;
+            Type = "End Node";
         }
 
 

@@ -34,8 +34,11 @@ namespace graph2.New.Nodes{
         //to create a node object from existing node without invoking reference
         public Node(INode node){
             Position = node.Position;
-            Edges = node.Edges;
+            X = node.Position.Item1;
+            Y = node.Position.Item2;
+            Edges = new List<Edge>();
             Graph = node.Graph;
+            Type = "Generic Node";
         }
 
 
