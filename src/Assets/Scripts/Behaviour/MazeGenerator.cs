@@ -19,18 +19,18 @@ public class MazeGenerator : MonoBehaviour
         var (x, y) = (node.X, -node.Y);
 
         Vector3 position = new Vector3(x * 7.5f, y * 7.5f);
-        GameObject room = Instantiate(PlayerPrefab, position, Quaternion.identity);
+        GameObject player = Instantiate(PlayerPrefab, position, Quaternion.identity);
 
-        return room;
+        return player;
     }
     public GameObject SpawnExit((int, int) endPos)
     {
         var (x, y) = (endPos.Item1, -endPos.Item2);
 
         Vector3 position = new Vector3(x * 7.5f, y * 7.5f);
-        GameObject room = Instantiate(ExitPrefab, position, Quaternion.identity);
+        GameObject exit = Instantiate(ExitPrefab, position, Quaternion.identity);
 
-        return room;
+        return exit;
     }
 
     public GameObject SpawnRoom(INode node)
