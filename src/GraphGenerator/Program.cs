@@ -32,7 +32,7 @@ namespace graph2
             Console.WriteLine(sum / n);
             Console.WriteLine((double)successes / n);
             Console.WriteLine(sumLength / n);
-            Console.WriteLine((((double)sumLength /(double)sum)*100));
+            Console.WriteLine((((double)sumLength / sum)*100));
             Console.ReadLine();
         }
 

@@ -9,7 +9,7 @@ public class MazeGenerator : MonoBehaviour
     public GameObject RoomPrefab;
     public GameObject ExitPrefab;
 
-    private Generator gen = new Generator((int)GameSettings.difficulty, (int)GameSettings.mode);
+    private Generator gen = new Generator((int)GameSettings.difficulty, GameSettings.mode);
     private GridGraph graph
     {
         get { return gen.Graph; }

@@ -10,7 +10,7 @@ public class StepByStepGenScript : MonoBehaviour
 {
     public GameObject RoomPrefab;
 
-    private Generator gen = new Generator((int)GameSettings.difficulty, (int)GameSettings.mode);
+    private Generator gen = new Generator((int)GameSettings.difficulty, GameSettings.mode);
 
     private List<INode> steps
     {
