@@ -1,6 +1,5 @@
 using graph2.New.Nodes;
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Linq;
 using static graph2.New.Nodes.GameNode;
