@@ -30,13 +30,8 @@ namespace graph2.New.Nodes{
         }
 
         //to create a node object from existing node without invoking reference
-        public EndNode(INode node){
-            Position = node.Position;
-            X = node.Position.Item1;
-            Y = node.Position.Item2;
-            Edges = new List<Edge>();
+        public EndNode(INode node) : this(node.Position){
             Graph = node.Graph;
-            Type = "End Node";
         }
 
 

@@ -30,13 +30,8 @@ namespace graph2.New.Nodes{
         }
 
         //to create a node object from existing node without invoking reference
-        public StartNode(INode node){
-            Position = node.Position;
-            X = node.Position.Item1;
-            Y = node.Position.Item2;
-            Edges = new List<Edge>();
+        public StartNode(INode node) : this(node.Position){
             Graph = node.Graph;
-            Type = "Start Node";
         }
 
 
